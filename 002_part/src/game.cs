@@ -39,7 +39,7 @@ public class game : MonoBehaviour
 	private bool help = false;
 	
 	public bool gameover;
-	public SmoothLookAtTarget camscript;
+	public MouseOrbit camscript;
 	public AudioSource buttonclicksound;
 	
 	public bool showads;
@@ -341,6 +341,7 @@ public class game : MonoBehaviour
 	}
 	
 	public void RestartLevel() {		
+		Application.LoadLevel(Application.loadedLevel);
 	}
 	
 	/// <summary>
@@ -704,7 +705,7 @@ public class game : MonoBehaviour
 						{
 							
 						}
-						GUI.Label (new Rect (originalWid - slabx1+x, originalHeig - slabx2 +y2, 100, 100), (x+1).ToString(), textstyle);
+						GUI.Label (new Rect (originalWid - slabx1+x2, originalHeig - slabx2 +y2, 100, 100), (x+1).ToString(), textstyle);
 					}	
 					
 				}
@@ -921,6 +922,7 @@ public class game : MonoBehaviour
 				if(GUI.Button(new Rect (originalWid - 1209, originalHeig - 1334, 480, 160),string.Empty,tiltstylebutton))
 				{
 					usebutton = false;
+					usetilt = true;
 				}
 				if(GUI.Button(new Rect (originalWid - 1209, originalHeig - 1127, 480, 160),string.Empty,buttonstylebuttonselected))
 				{
@@ -930,6 +932,7 @@ public class game : MonoBehaviour
 				if(GUI.Button(new Rect (originalWid - 1209, originalHeig - 1127, 480, 160),string.Empty,buttonstylebutton))
 				{
 					usebutton = true;
+					usetilt = false;
 				}
 				if(GUI.Button(new Rect (originalWid - 1209, originalHeig - 1334, 480, 160),string.Empty,tiltstylebuttonselected))
 				{
