@@ -143,6 +143,7 @@ public class MainMenu : MonoBehaviour {
 		}else
 		{
 			PlayerPrefs.SetInt("sound",1);
+			audio.Play();
 			sound=true;
 		}
 		
