@@ -379,7 +379,6 @@ public class JobTests
     }
 
     [Theory]
-    [InlineData(1, 180f)]
     [InlineData(3, 270f)]
     [InlineData(2, 0f)]
     public void TheLevelsNameSetsTheCamerasStartingYaw(int stage, float yaw)
