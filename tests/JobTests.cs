@@ -252,7 +252,7 @@ public class JobTests
         Stage(12);
         Play("set game.carParked true", "wait 3.2");
         Assert.Equal(0, Application.loadedLevel);
-        Assert.Equal(13, PlayerPrefs.GetInt("UnlockStages"));
+        Assert.Equal(12, PlayerPrefs.GetInt("UnlockStages"));
     }
 
     [Fact]

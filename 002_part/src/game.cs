@@ -346,19 +346,20 @@ public class game : MonoBehaviour
 	
 	/// <summary>
 	/// The last scene index is levelCount - 1. With 13 scenes (home plus 12 stages), finishing
-	/// scene 5 loads scene 6, and finishing scene 12 goes back to scene 0.
+	/// scene 5 loads scene 6, and finishing scene 12 goes back to scene 0 and leaves the stored
+	/// count as it was.
 	/// </summary>
 	public void LoadNewLevel() {		
 		int lev;
 		int nextlev;
 		lev = Application.levelCount;
 		nextlev = Application.loadedLevel;
-		// Overwrites the stored count with this scene's index plus one, whatever was stored
-		// before. Stage selection reads it as the number of unlocked stages.
-		PlayerPrefs.SetInt("UnlockStages", nextlev+1);
 		--lev;	
 		
 		if(nextlev < lev) {
+			// Overwrites the stored count with this scene's index plus one, whatever was stored
+			// before. Stage selection reads it as the number of unlocked stages.
+			PlayerPrefs.SetInt("UnlockStages", nextlev+1);
 			Application.LoadLevel(nextlev+1);
 		}
 		else {
