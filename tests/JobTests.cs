@@ -234,16 +234,19 @@ public class JobTests
         Assert.Equal(1, Application.loadedLevel);
     }
 
-    [Fact]
-    public void ParkingClearsTheLevelBrakesAndUnlocksAndLoadsTheNext()
+    [Theory]
+    [InlineData(1, 2)]
+    [InlineData(5, 5)]
+    public void ParkingClearsTheLevelBrakesAndUnlocksAndLoadsTheNext(int unlocked, int saved)
     {
-        Stage();
+        PlayerPrefs.SetInt("UnlockStages", unlocked);
+        Play("click speedboat", "click Unlockbuttonstyle");
         Play("set game.carParked true", "wait 0.1");
         Assert.True(Shown("clear"));
         Assert.All(Wheels(), w => Assert.Equal(500f, w.brakeTorque));
         Play("wait 3");
         Assert.Equal(2, Application.loadedLevel);
-        Assert.Equal(2, PlayerPrefs.GetInt("UnlockStages"));
+        Assert.Equal(saved, PlayerPrefs.GetInt("UnlockStages"));
     }
 
     [Fact]

@@ -380,7 +380,7 @@ public class Car : MonoBehaviour
                 {
                     backwardbtnTexture.pixelInset = new Rect((float)Screen.width - 1539f * (float)Screen.width / 1024f, (float)Screen.height - (float)Screen.height - 497f * (float)Screen.height / 1024f, (float)Screen.width * 0.15f, (float)Screen.width * 0.15f);
                     forwardbtnTexture.pixelInset = new Rect((float)Screen.width - 1369f * (float)Screen.width / 1024f, (float)Screen.height - (float)Screen.height - 497f * (float)Screen.height / 1024f, (float)Screen.width * 0.1f, (float)Screen.width * 0.18f);
-                    dumTextureforward.pixelInset = new Rect((float)Screen.width - 1369f * (float)Screen.width / 1024f, (float)Screen.height - (float)Screen.height - 501f * (float)Screen.height / 1024f, (float)Screen.width * 0.1f, (float)Screen.width * (0.15f + x31 - scaleforward));
+                    dumTextureforward.pixelInset = new Rect((float)Screen.width - 1369f * (float)Screen.width / 1024f, (float)Screen.height - (float)Screen.height - 501f * (float)Screen.height / 1024f, (float)Screen.width * 0.1f, (float)Screen.width * (0.18f + x31 - scaleforward));
                     dumTexturebackward.pixelInset = new Rect((float)Screen.width - 1539f * (float)Screen.width / 1024f, (float)Screen.height - (float)Screen.height - 501f * (float)Screen.height / 1024f, (float)Screen.width * 0.15f, (float)Screen.width * (0.15f + x31 - scalebackward));
                 }
             }

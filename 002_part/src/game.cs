@@ -346,8 +346,8 @@ public class game : MonoBehaviour
 	
 	/// <summary>
 	/// The last scene index is levelCount - 1. With 13 scenes (home plus 12 stages), finishing
-	/// scene 5 loads scene 6, and finishing scene 12 goes back to scene 0 and leaves the stored
-	/// count as it was.
+	/// scene 5 loads scene 6 and raises the stored count to 6 if it was lower, and finishing
+	/// scene 12 goes back to scene 0 and leaves the stored count as it was.
 	/// </summary>
 	public void LoadNewLevel() {		
 		int lev;
@@ -357,9 +357,11 @@ public class game : MonoBehaviour
 		--lev;	
 		
 		if(nextlev < lev) {
-			// Overwrites the stored count with this scene's index plus one, whatever was stored
-			// before. Stage selection reads it as the number of unlocked stages.
-			PlayerPrefs.SetInt("UnlockStages", nextlev+1);
+			// Raises the stored count to this scene's index plus one; replaying an earlier stage
+			// keeps it. Stage selection reads it as the number of unlocked stages.
+			if(nextlev+1 > PlayerPrefs.GetInt("UnlockStages")) {
+				PlayerPrefs.SetInt("UnlockStages", nextlev+1);
+			}
 			Application.LoadLevel(nextlev+1);
 		}
 		else {
