@@ -180,7 +180,6 @@ public class Car : MonoBehaviour
     /// </summary>
     public virtual void FixedUpdate()
     {
-        bool clicked = true;
         // With exactly one touch, a touch off both buttons clears every pressed flag, so lifting
         // onto empty screen stops driving.
         if (Input.touchCount > 0 && Input.touchCount < 2)
@@ -189,7 +188,7 @@ public class Car : MonoBehaviour
             {
                 j = -1;
                 backwarkpressed = true;
-                rightpressed = (leftpressed = (forwardpressed = false));
+                rightpressed = leftpressed = forwardpressed = false;
                 i = 0;
                 // The strict bound keeps scalebackward below 0.05, e.g. 0.049 stays put because
                 // 0.050 is not under 0.05.
@@ -208,7 +207,7 @@ public class Car : MonoBehaviour
                 j = 1;
                 i = 0;
                 forwardpressed = true;
-                rightpressed = (leftpressed = (backwarkpressed = false));
+                rightpressed = leftpressed = backwarkpressed = false;
                 if (scaleforward + 0.001f < 0.05f)
                 {
                     scaleforward += 0.001f;
@@ -220,8 +219,8 @@ public class Car : MonoBehaviour
             }
             else
             {
-                forwardpressed = (backwarkpressed = false);
-                leftpressed = (rightpressed = false);
+                forwardpressed = backwarkpressed = false;
+                leftpressed = rightpressed = false;
                 i = 0;
                 j = 0;
                 if (scaleforward - 0.001f > 0f)
@@ -281,7 +280,7 @@ public class Car : MonoBehaviour
         if (Input.touchCount == 0)
         {
             j = 0;
-            backwarkpressed = (forwardpressed = false);
+            backwarkpressed = forwardpressed = false;
             if (scaleforward - 0.001f > 0f)
             {
                 scaleforward -= 0.001f;
@@ -291,9 +290,8 @@ public class Car : MonoBehaviour
                 scalebackward -= 0.001f;
             }
         }
-        // clicked is always true, so this brakes on the Space key or once the level is cleared;
-        // braking cancels any motor torque.
-        if (Input.GetKey(KeyCode.Space) || clear == clicked)
+        // Brakes on the Space key or once the level is cleared; braking cancels any motor torque.
+        if (Input.GetKey(KeyCode.Space) || clear)
         {
             backLeft.brakeTorque = brakeTorque;
             backRight.brakeTorque = brakeTorque;
@@ -324,10 +322,10 @@ public class Car : MonoBehaviour
                 {
                     // Torque is scaled by deltaTime, so at a 0.02 s fixed step the wheels get
                     // maxTorque * 0.02 per direction unit.
-                    backRight.motorTorque = maxTorque * (float)j * Time.deltaTime;
-                    backLeft.motorTorque = maxTorque * (float)j * Time.deltaTime;
-                    frontRight.motorTorque = maxTorque * (float)j * Time.deltaTime;
-                    frontLeft.motorTorque = maxTorque * (float)j * Time.deltaTime;
+                    backRight.motorTorque = maxTorque * j * Time.deltaTime;
+                    backLeft.motorTorque = maxTorque * j * Time.deltaTime;
+                    frontRight.motorTorque = maxTorque * j * Time.deltaTime;
+                    frontLeft.motorTorque = maxTorque * j * Time.deltaTime;
                 }
             }
             else
@@ -360,45 +358,44 @@ public class Car : MonoBehaviour
     /// </summary>
     public virtual void Update()
     {
-        bool clicked = true;
         if (!gameover)
         {
             if (!gamecontroller.usetilt)
             {
-                if (gamecontroller.useleftside == clicked)
+                if (gamecontroller.useleftside)
                 {
                     // Screen.height - Screen.height is zero, so the y inset is -497/1024 of the
                     // screen height; x is measured from the right edge in 1024-wide units.
-                    backwardbtnTexture.pixelInset = new Rect((float)Screen.width - 940f * (float)Screen.width / 1024f, (float)Screen.height - (float)Screen.height - 497f * (float)Screen.height / 1024f, (float)Screen.width * 0.18f, (float)Screen.width * 0.15f);
-                    forwardbtnTexture.pixelInset = new Rect((float)Screen.width - 737f * (float)Screen.width / 1024f, (float)Screen.height - (float)Screen.height - 497f * (float)Screen.height / 1024f, (float)Screen.width * 0.1f, (float)Screen.width * 0.18f);
+                    backwardbtnTexture.pixelInset = new Rect(Screen.width - 940f * Screen.width / 1024f, Screen.height - Screen.height - 497f * Screen.height / 1024f, Screen.width * 0.18f, Screen.width * 0.15f);
+                    forwardbtnTexture.pixelInset = new Rect(Screen.width - 737f * Screen.width / 1024f, Screen.height - Screen.height - 497f * Screen.height / 1024f, Screen.width * 0.1f, Screen.width * 0.18f);
                     // Height shrinks with scaleforward, e.g. on a 1000 px wide screen with x31 = 0
                     // and scaleforward = 0.05 it is 1000 * 0.13 = 130 px.
-                    dumTextureforward.pixelInset = new Rect((float)Screen.width - 737f * (float)Screen.width / 1024f, (float)Screen.height - (float)Screen.height - 501f * (float)Screen.height / 1024f, (float)Screen.width * 0.1f, (float)Screen.width * (0.18f + x31 - scaleforward));
-                    dumTexturebackward.pixelInset = new Rect((float)Screen.width - 940f * (float)Screen.width / 1024f, (float)Screen.height - (float)Screen.height - 501f * (float)Screen.height / 1024f, (float)Screen.width * 0.18f, (float)Screen.width * (0.15f + x31 - scalebackward));
+                    dumTextureforward.pixelInset = new Rect(Screen.width - 737f * Screen.width / 1024f, Screen.height - Screen.height - 501f * Screen.height / 1024f, Screen.width * 0.1f, Screen.width * (0.18f + x31 - scaleforward));
+                    dumTexturebackward.pixelInset = new Rect(Screen.width - 940f * Screen.width / 1024f, Screen.height - Screen.height - 501f * Screen.height / 1024f, Screen.width * 0.18f, Screen.width * (0.15f + x31 - scalebackward));
                 }
                 else
                 {
-                    backwardbtnTexture.pixelInset = new Rect((float)Screen.width - 1539f * (float)Screen.width / 1024f, (float)Screen.height - (float)Screen.height - 497f * (float)Screen.height / 1024f, (float)Screen.width * 0.15f, (float)Screen.width * 0.15f);
-                    forwardbtnTexture.pixelInset = new Rect((float)Screen.width - 1369f * (float)Screen.width / 1024f, (float)Screen.height - (float)Screen.height - 497f * (float)Screen.height / 1024f, (float)Screen.width * 0.1f, (float)Screen.width * 0.18f);
-                    dumTextureforward.pixelInset = new Rect((float)Screen.width - 1369f * (float)Screen.width / 1024f, (float)Screen.height - (float)Screen.height - 501f * (float)Screen.height / 1024f, (float)Screen.width * 0.1f, (float)Screen.width * (0.18f + x31 - scaleforward));
-                    dumTexturebackward.pixelInset = new Rect((float)Screen.width - 1539f * (float)Screen.width / 1024f, (float)Screen.height - (float)Screen.height - 501f * (float)Screen.height / 1024f, (float)Screen.width * 0.15f, (float)Screen.width * (0.15f + x31 - scalebackward));
+                    backwardbtnTexture.pixelInset = new Rect(Screen.width - 1539f * Screen.width / 1024f, Screen.height - Screen.height - 497f * Screen.height / 1024f, Screen.width * 0.15f, Screen.width * 0.15f);
+                    forwardbtnTexture.pixelInset = new Rect(Screen.width - 1369f * Screen.width / 1024f, Screen.height - Screen.height - 497f * Screen.height / 1024f, Screen.width * 0.1f, Screen.width * 0.18f);
+                    dumTextureforward.pixelInset = new Rect(Screen.width - 1369f * Screen.width / 1024f, Screen.height - Screen.height - 501f * Screen.height / 1024f, Screen.width * 0.1f, Screen.width * (0.18f + x31 - scaleforward));
+                    dumTexturebackward.pixelInset = new Rect(Screen.width - 1539f * Screen.width / 1024f, Screen.height - Screen.height - 501f * Screen.height / 1024f, Screen.width * 0.15f, Screen.width * (0.15f + x31 - scalebackward));
                 }
             }
-            if (gamecontroller.usetilt == clicked)
+            if (gamecontroller.usetilt)
             {
-                if (gamecontroller.useleftside == clicked)
+                if (gamecontroller.useleftside)
                 {
-                    backwardbtnTexture.pixelInset = new Rect((float)Screen.width - 743f * (float)Screen.width / 1024f, (float)Screen.height - (float)Screen.height - 497f * (float)Screen.height / 1024f, (float)Screen.width * 0.18f, (float)Screen.width * 0.15f);
-                    forwardbtnTexture.pixelInset = new Rect((float)Screen.width - 1492f * (float)Screen.width / 1024f, (float)Screen.height - (float)Screen.height - 497f * (float)Screen.height / 1024f, (float)Screen.width * 0.1f, (float)Screen.width * 0.18f);
-                    dumTextureforward.pixelInset = new Rect((float)Screen.width - 1492f * (float)Screen.width / 1024f, (float)Screen.height - (float)Screen.height - 501f * (float)Screen.height / 1024f, (float)Screen.width * 0.1f, (float)Screen.width * (0.18f + x31 - scaleforward));
-                    dumTexturebackward.pixelInset = new Rect((float)Screen.width - 743f * (float)Screen.width / 1024f, (float)Screen.height - (float)Screen.height - 501f * (float)Screen.height / 1024f, (float)Screen.width * 0.18f, (float)Screen.width * (0.15f + x31 - scalebackward));
+                    backwardbtnTexture.pixelInset = new Rect(Screen.width - 743f * Screen.width / 1024f, Screen.height - Screen.height - 497f * Screen.height / 1024f, Screen.width * 0.18f, Screen.width * 0.15f);
+                    forwardbtnTexture.pixelInset = new Rect(Screen.width - 1492f * Screen.width / 1024f, Screen.height - Screen.height - 497f * Screen.height / 1024f, Screen.width * 0.1f, Screen.width * 0.18f);
+                    dumTextureforward.pixelInset = new Rect(Screen.width - 1492f * Screen.width / 1024f, Screen.height - Screen.height - 501f * Screen.height / 1024f, Screen.width * 0.1f, Screen.width * (0.18f + x31 - scaleforward));
+                    dumTexturebackward.pixelInset = new Rect(Screen.width - 743f * Screen.width / 1024f, Screen.height - Screen.height - 501f * Screen.height / 1024f, Screen.width * 0.18f, Screen.width * (0.15f + x31 - scalebackward));
                 }
                 else
                 {
-                    backwardbtnTexture.pixelInset = new Rect((float)Screen.width - 1492f * (float)Screen.width / 1024f, (float)Screen.height - (float)Screen.height - 497f * (float)Screen.height / 1024f, (float)Screen.width * 0.18f, (float)Screen.width * 0.15f);
-                    forwardbtnTexture.pixelInset = new Rect((float)Screen.width - 743f * (float)Screen.width / 1024f, (float)Screen.height - (float)Screen.height - 497f * (float)Screen.height / 1024f, (float)Screen.width * 0.1f, (float)Screen.width * 0.18f);
-                    dumTextureforward.pixelInset = new Rect((float)Screen.width - 743f * (float)Screen.width / 1024f, (float)Screen.height - (float)Screen.height - 501f * (float)Screen.height / 1024f, (float)Screen.width * 0.1f, (float)Screen.width * (0.18f + x31 - scaleforward));
-                    dumTexturebackward.pixelInset = new Rect((float)Screen.width - 1492f * (float)Screen.width / 1024f, (float)Screen.height - (float)Screen.height - 501f * (float)Screen.height / 1024f, (float)Screen.width * 0.18f, (float)Screen.width * (0.15f + x31 - scalebackward));
+                    backwardbtnTexture.pixelInset = new Rect(Screen.width - 1492f * Screen.width / 1024f, Screen.height - Screen.height - 497f * Screen.height / 1024f, Screen.width * 0.18f, Screen.width * 0.15f);
+                    forwardbtnTexture.pixelInset = new Rect(Screen.width - 743f * Screen.width / 1024f, Screen.height - Screen.height - 497f * Screen.height / 1024f, Screen.width * 0.1f, Screen.width * 0.18f);
+                    dumTextureforward.pixelInset = new Rect(Screen.width - 743f * Screen.width / 1024f, Screen.height - Screen.height - 501f * Screen.height / 1024f, Screen.width * 0.1f, Screen.width * (0.18f + x31 - scaleforward));
+                    dumTexturebackward.pixelInset = new Rect(Screen.width - 1492f * Screen.width / 1024f, Screen.height - Screen.height - 501f * Screen.height / 1024f, Screen.width * 0.18f, Screen.width * (0.15f + x31 - scalebackward));
                 }
             }
         }
@@ -409,8 +406,8 @@ public class Car : MonoBehaviour
         // GUI.matrix is restored right after being set and nothing is drawn in between, so only
         // pivotPoint and scale carry over.
         pivotPoint = new Vector2(Screen.width / 2, Screen.height / 2 - Screen.width * 0.3f);
-        scale.x = (float)Screen.width / originalWidth;
-        scale.y = (float)Screen.height / originalHeight;
+        scale.x = Screen.width / originalWidth;
+        scale.y = Screen.height / originalHeight;
         scale.z = 1f;
         Matrix4x4 svMat = GUI.matrix;
         GUI.matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, scale);
@@ -419,8 +416,7 @@ public class Car : MonoBehaviour
 
     public virtual void OnCollisionEnter(Collision col)
     {
-        string obj = null;
-        obj = col.gameObject.tag;
+        string obj = col.gameObject.tag;
         // The crashed check makes the first obstacle hit the only one reported to the game script.
         if ((obj == "cone" || obj == "baricade" || obj == "fence" || obj == "pole" || obj == "wall" || obj == "block" || obj == "pipe") && !crashed)
         {
