@@ -68,43 +68,43 @@ public class MouseOrbit : MonoBehaviour
         // transform.
         if (Application.loadedLevelName == "Level 1")
         {
-            x = (currentangle = 180f);
+            x = currentangle = 180f;
         }
         if (Application.loadedLevelName == "Level 4")
         {
-            x = (currentangle = 90f);
+            x = currentangle = 90f;
         }
         if (Application.loadedLevelName == "Level 3")
         {
-            x = (currentangle = -90f);
+            x = currentangle = -90f;
         }
         if (Application.loadedLevelName == "ForestMountain")
         {
-            x = (currentangle = 360f);
+            x = currentangle = 360f;
         }
         if (Application.loadedLevelName == "Obstacle1")
         {
-            x = (currentangle = 180f);
+            x = currentangle = 180f;
         }
         if (Application.loadedLevelName == "Obstacle2")
         {
-            x = (currentangle = 90f);
+            x = currentangle = 90f;
         }
         if (Application.loadedLevelName == "Obstacle3")
         {
-            x = (currentangle = 0);
+            x = currentangle = 0;
         }
         if (Application.loadedLevelName == "Obstacle4")
         {
-            x = (currentangle = 90f);
+            x = currentangle = 90f;
         }
         if (Application.loadedLevelName == "Obstacle5")
         {
-            x = (currentangle = 180f);
+            x = currentangle = 180f;
         }
         if (Application.loadedLevelName == "Airport")
         {
-            x = (currentangle = 90f);
+            x = currentangle = 90f;
         }
         ispaused = false;
         gameover = false;
@@ -116,24 +116,23 @@ public class MouseOrbit : MonoBehaviour
 
     public virtual void LateUpdate()
     {
-        bool v = true;
-        if (gameover == v)
+        if (gameover)
         {
             audio.Stop();
         }
-        if ((bool)target)
+        if (target)
         {
             // The increment is overwritten by the next line, so yaw snaps to currentangle with no
             // easing.
             if (x != currentangle)
             {
-                x += (1 * Time.deltaTime);
+                x += Time.deltaTime;
             }
             x = currentangle;
             Quaternion rotation = Quaternion.Euler(camyrotation, x, 0f);
             // Places the camera distance units behind the target along the rotated back axis,
             // pitched down by camyrotation degrees.
-            Vector3 position = rotation * new Vector3(0f, 0f, 0f - distance) + target.position;
+            Vector3 position = rotation * new Vector3(0f, 0f, -distance) + target.position;
             transform.rotation = rotation;
             transform.position = position;
         }
@@ -141,8 +140,8 @@ public class MouseOrbit : MonoBehaviour
 
     public virtual void OnGUI()
     {
-        scale.x = (float)Screen.width / originalWidth;
-        scale.y = (float)Screen.height / originalHeight;
+        scale.x = Screen.width / originalWidth;
+        scale.y = Screen.height / originalHeight;
         scale.z = 1f;
         Matrix4x4 svMat = GUI.matrix;
         GUI.matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, scale);
