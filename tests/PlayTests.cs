@@ -3,12 +3,12 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The jobs of ../shared/JOBS.md, played through the host's scenes and frame loop.</summary>
-public class JobTests
+/// <summary>The game played as a player plays it, through the host's scenes and frame loop.</summary>
+public class PlayTests
 {
     Player player;
 
-    public JobTests()
+    public PlayTests()
     {
         PlayerPrefs.DeleteAll();
         Time.timeScale = 1f;
