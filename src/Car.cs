@@ -64,7 +64,7 @@ public class Car : MonoBehaviour
 
     private int i;
 
-    private int j;
+    private int direction;
 
     public game gamecontroller;
 
@@ -174,7 +174,7 @@ public class Car : MonoBehaviour
     }
 
     /// <summary>
-    /// Runs every physics step: j holds the drive direction (-1 reverse, 0 none, 1 forward) and
+    /// Runs every physics step: direction is -1 reverse, 0 none or 1 forward, and
     /// scaleforward/scalebackward grow by 0.001 per step while held and shrink otherwise, staying
     /// inside 0 to 0.05.
     /// </summary>
@@ -186,7 +186,7 @@ public class Car : MonoBehaviour
         {
             if (backwardbtnTexture.HitTest(Input.GetTouch(0).position))
             {
-                j = -1;
+                direction = -1;
                 backwarkpressed = true;
                 rightpressed = leftpressed = forwardpressed = false;
                 i = 0;
@@ -204,7 +204,7 @@ public class Car : MonoBehaviour
             }
             else if (forwardbtnTexture.HitTest(Input.GetTouch(0).position))
             {
-                j = 1;
+                direction = 1;
                 i = 0;
                 forwardpressed = true;
                 rightpressed = leftpressed = backwarkpressed = false;
@@ -222,7 +222,7 @@ public class Car : MonoBehaviour
                 forwardpressed = backwarkpressed = false;
                 leftpressed = rightpressed = false;
                 i = 0;
-                j = 0;
+                direction = 0;
                 if (scaleforward - 0.001f > 0f)
                 {
                     scaleforward -= 0.001f;
@@ -237,7 +237,7 @@ public class Car : MonoBehaviour
         {
             if (backwardbtnTexture.HitTest(Input.GetTouch(0).position) || backwardbtnTexture.HitTest(Input.GetTouch(1).position))
             {
-                j = -1;
+                direction = -1;
                 backwarkpressed = true;
                 if (scalebackward + 0.001f < 0.05f)
                 {
@@ -250,7 +250,7 @@ public class Car : MonoBehaviour
             }
             else if (forwardbtnTexture.HitTest(Input.GetTouch(0).position) || forwardbtnTexture.HitTest(Input.GetTouch(1).position))
             {
-                j = 1;
+                direction = 1;
                 forwardpressed = true;
                 if (scaleforward + 0.001f < 0.05f)
                 {
@@ -265,7 +265,7 @@ public class Car : MonoBehaviour
             {
                 backwarkpressed = false;
                 forwardpressed = false;
-                j = 0;
+                direction = 0;
                 if (scaleforward - 0.001f > 0f)
                 {
                     scaleforward -= 0.001f;
@@ -279,7 +279,7 @@ public class Car : MonoBehaviour
         // No touches at all releases drive and lets the press scales decay.
         if (Input.touchCount == 0)
         {
-            j = 0;
+            direction = 0;
             backwarkpressed = forwardpressed = false;
             if (scaleforward - 0.001f > 0f)
             {
@@ -322,10 +322,10 @@ public class Car : MonoBehaviour
                 {
                     // Torque is scaled by deltaTime, so at a 0.02 s fixed step the wheels get
                     // maxTorque * 0.02 per direction unit.
-                    backRight.motorTorque = maxTorque * j * Time.deltaTime;
-                    backLeft.motorTorque = maxTorque * j * Time.deltaTime;
-                    frontRight.motorTorque = maxTorque * j * Time.deltaTime;
-                    frontLeft.motorTorque = maxTorque * j * Time.deltaTime;
+                    backRight.motorTorque = maxTorque * direction * Time.deltaTime;
+                    backLeft.motorTorque = maxTorque * direction * Time.deltaTime;
+                    frontRight.motorTorque = maxTorque * direction * Time.deltaTime;
+                    frontLeft.motorTorque = maxTorque * direction * Time.deltaTime;
                 }
             }
             else
